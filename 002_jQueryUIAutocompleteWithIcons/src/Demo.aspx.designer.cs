@@ -1,0 +1,7 @@
+namespace jQueryUIAutocompleteWithIcons
+{
+    public partial class Demo
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

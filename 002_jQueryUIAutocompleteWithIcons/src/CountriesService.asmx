@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="CountriesService.cs" Class="jQueryUIAutocompleteWithIcons.CountriesService" %>

@@ -7,7 +7,8 @@ trap 'kill $(jobs -p) 2>/dev/null; wait' EXIT
 python3 stubs/sqlserver.py 1433 001_DropDownWebService/src/booking.sql 002_jQueryUIAutocompleteWithIcons/src/Countries.sql &
 fastcgi-mono-server4 /applications=/:"$PWD" /socket=tcp:127.0.0.1:9000 &
 nginx -p "$PWD/" -c nginx.conf -e stderr &
-export SITE=http://127.0.0.1:8080 APP1=http://127.0.0.1:8080/001_DropDownWebService/src APP2=http://127.0.0.1:8080/002_jQueryUIAutocompleteWithIcons/src
+site=http://127.0.0.1:8080
+export APP1=$site/001_DropDownWebService/src APP2=$site/002_jQueryUIAutocompleteWithIcons/src
 for _ in $(seq 90); do curl -sf -o /dev/null "$APP1/Default.aspx" && break; sleep 1; done
 [ "$1" = test ] && { bash test.sh; exit; }
 printf '%s\n' "$APP1/Default.aspx" "$APP1/WebService1.asmx" "$APP2/Demo.aspx" "$APP2/CountriesService.asmx" "Ctrl-C stops the site."

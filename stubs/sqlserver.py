@@ -109,9 +109,6 @@ class Handler(socketserver.BaseRequestHandler):
 if __name__ == '__main__':
     for script in sys.argv[2:]:
         for batch in re.split(r'^\s*GO\s*$', open(script).read(), flags=re.M | re.I):
-            if re.match(r'\s*CREATE\s+PROC', batch, re.I):
-                run_batch(batch)
-            else:
-                db.executescript(batch)
+            run_batch(batch)
     socketserver.ThreadingTCPServer.allow_reuse_address = True
     socketserver.ThreadingTCPServer(('127.0.0.1', int(sys.argv[1])), Handler).serve_forever()

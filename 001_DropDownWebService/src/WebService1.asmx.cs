@@ -52,7 +52,7 @@ namespace DropDownWebService
         [WebMethod]
         public List<CountryInfo> LoadddlForm() 
         {
-            List<CountryInfo> lstchInfo = new List<CountryInfo>();
+            List<CountryInfo> lstCountryInfo = new List<CountryInfo>();
             
             DataSet dsGeneric;
             // Throws if the "booking" connection string is missing from configuration; the
@@ -88,7 +88,7 @@ namespace DropDownWebService
                         {
                             // Convert.ToInt32 throws on a non-numeric Id; a null Stopage becomes
                             // an empty string through DBNull's ToString.
-                            lstchInfo.Add(new CountryInfo()
+                            lstCountryInfo.Add(new CountryInfo()
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
                                 Stopage = dr["Stopage"].ToString()
@@ -102,7 +102,7 @@ namespace DropDownWebService
             }
             catch (Exception ex) { throw ex; }
 
-            return lstchInfo;
+            return lstCountryInfo;
         }
       
     }
